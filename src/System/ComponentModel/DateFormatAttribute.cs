@@ -1,0 +1,18 @@
+namespace System.ComponentModel;
+
+#pragma warning disable IDE1100
+
+/// <summary>
+/// 指示一个属性/字段是时间类型(字符串格式化)
+/// </summary>
+public class DateFormatAttribute : DateTimeFormatAttribute
+{
+    /// <summary>
+    /// 初始化
+    /// </summary>
+    public DateFormatAttribute() : base("yyyy-MM-dd")
+    {
+    }
+}
+
+#pragma warning restore IDE1100
