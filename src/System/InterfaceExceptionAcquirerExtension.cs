@@ -157,7 +157,7 @@ namespace System
             Func<Task> finallyAction = default)
         {
             // A fallback that returns no value makes the call yield default(T) after it completes.
-            return await Try(exceptionAcquirer, action, exceptionAction == null ? null : async exception =>
+            return await Try<T>(exceptionAcquirer, action, exceptionAction == null ? null : async exception =>
             {
                 await exceptionAction(exception);
                 // The result after a handled failure is always default(T) in this overload.
@@ -291,7 +291,7 @@ namespace System
         {
             // An untyped task is lifted to Task<object> so the generic core handles it; the object
             // result is discarded.
-            await Try(exceptionAcquirer, action == null ? null : async () =>
+            await Try<object>(exceptionAcquirer, action == null ? null : async () =>
             {
                 await action();
                 // A placeholder value only, never observed by the caller.
@@ -508,7 +508,7 @@ namespace System
             Func<Task> finallyAction = default)
         {
             // Lifts the synchronous action into a task so the async core can handle it.
-            return await Try(exceptionAcquirer, action == null ? null
+            return await Try<T>(exceptionAcquirer, action == null ? null
                 : () => Task.FromResult(action()), exceptionAction, finallyAction);
         }
         /// <summary>
@@ -568,7 +568,7 @@ namespace System
         {
             // Lifts the synchronous action into a task. The Action<Exception> fallback then binds
             // to the Task<T> adapter overload.
-            return await Try(exceptionAcquirer, action == null ? null
+            return await Try<T>(exceptionAcquirer, action == null ? null
                 : () => Task.FromResult(action()), exceptionAction, finallyAction);
         }
         #endregion
@@ -588,7 +588,7 @@ namespace System
             Action finallyAction = default)
         {
             // A void action is lifted to Func<object> so it reaches the synchronous generic core.
-            Try(exceptionAcquirer, action == null ? null : () =>
+            Try<object>(exceptionAcquirer, action == null ? null : () =>
             {
                 action();
                 // A placeholder value only, discarded by this void overload.

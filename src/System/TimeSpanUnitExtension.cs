@@ -90,7 +90,7 @@ namespace System
                 collection = collection.Where(item => item.Item2 != 0);
             // TimeSpan parts of a negative span are all negative, so only the first part keeps its
             // sign. For example, −90 s becomes (Minute, −1), (Second, 30).
-            return collection.Select((item, index) => index == 0 && timeSpan < TimeSpan.Zero ? (item.Item1, -item.Item2) : item);
+            return collection.Select((item, index) => index != 0 && timeSpan < TimeSpan.Zero ? (item.Item1, -item.Item2) : item);
         }
 
         /// <summary>
