@@ -1,6 +1,7 @@
 using System.Buffers.Binary;
 using System.Collections.Concurrent;
 using System.ComponentModel;
+using System.Net;
 using Allevia.Common;
 using Allevia.Extensions;
 
@@ -58,12 +59,14 @@ public class ExtensionTests
     }
 
     [Fact]
-    public void Time_stamps_count_from_1970_01_01_08_00_in_any_time_zone()
+    public void Time_stamps_count_from_the_unix_epoch_and_round_trip_in_any_time_zone()
     {
-        var origin = new DateTime(1970, 1, 1, 8, 0, 0);
-        Assert.Equal(0, origin.ToTimeStamp());
+        var origin = DateTime.UnixEpoch.ToLocalTime();
+        Assert.Equal(0, DateTime.UnixEpoch.ToTimeStamp());
         Assert.Equal(90, origin.AddSeconds(90.5).ToTimeStamp());
         Assert.Equal(90500, origin.AddSeconds(90.5).ToTimeStamp(true));
+        var time = new DateTime(2026, 7, 1, 12, 0, 0);
+        Assert.Equal(time, time.ToTimeStamp(true).ToDateTime());
         Assert.Equal(new DateTime(1970, 1, 1, 0, 0, 1), 1000L.ToDateTime().ToUniversalTime());
     }
 
@@ -96,6 +99,8 @@ public class ExtensionTests
 
         Assert.Equal([2, 3, 1], data.CloneRange(1, 3));
         Assert.Equal([2, 3, 1], new List<byte>(data).CloneRange(1, 3));
+
+        Assert.NotEqual(new IPEndPoint(IPAddress.Parse("2001:db8::1"), 80).ToGuid(), new IPEndPoint(IPAddress.Parse("2001:db8::2"), 80).ToGuid());
     }
 
     [Fact]

@@ -27,6 +27,8 @@ public class SecurityTests
             var data = Encoding.UTF8.GetBytes("bytes");
             var key = Encoding.UTF8.GetBytes("a key of any length");
             Assert.Equal(data, security.Decrypt(security.Encrypt(data, key), key));
+            var longKey = "0123456789abcdef0123456789abcdef";
+            Assert.Equal(security.Encrypt("text", longKey), Convert.ToBase64String(security.Encrypt(Encoding.UTF8.GetBytes("text"), Encoding.UTF8.GetBytes(longKey))));
         }
     }
 

@@ -90,6 +90,8 @@ public class ValidationTests
         var license = new HnLicenseAttribute();
         Assert.True(license.IsValid("91350100M000100Y43"));
         Assert.False(license.IsValid("91350100M000100Y42"));
+        Assert.True(license.IsValid(""));
+        Assert.True(license.IsValid(null));
 
         var username = new HnUsernameAttribute();
         Assert.True(username.IsValid("abcde1"));
@@ -116,6 +118,16 @@ public class ValidationTests
         [HnRequiredIf(nameof(Status), 5, CompareType.Ge)] public string Ge { get; set; }
     }
 
+    enum Kind { Person, Company }
+
+    class Applicant
+    {
+        public int? Status { get; set; }
+        public Kind Kind { get; set; }
+        [HnRequiredIf(nameof(Status), 1)] public string ByStatus { get; set; }
+        [HnRequiredIf(nameof(Kind), 1)] public string ByKind { get; set; }
+    }
+
     class Broken
     {
         [HnRequiredIf("Missing", 1)] public string Value { get; set; }
@@ -127,6 +139,8 @@ public class ValidationTests
         Assert.Equal(["Eq", "Lt"], Validate(new Order { Status = 1 }).Select(r => r.MemberNames.Single()));
         Assert.Equal(["Ne", "Ge"], Validate(new Order { Status = 5 }).Select(r => r.MemberNames.Single()));
         Assert.Empty(Validate(new Order { Status = 1, Eq = "a", Lt = "b" }));
+        Assert.Equal(["ByStatus", "ByKind"], Validate(new Applicant { Status = 1, Kind = Kind.Company }).Select(r => r.MemberNames.Single()));
+        Assert.Empty(Validate(new Applicant()));
         Assert.Throws<KeyNotFoundException>(() => Validate(new Broken()));
     }
 

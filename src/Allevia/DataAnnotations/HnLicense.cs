@@ -21,6 +21,7 @@ namespace Allevia.DataAnnotations
         private static readonly byte[] _ws = new byte[]{ 1, 3, 9, 27, 19, 26, 16, 17, 20, 29, 25, 13, 8, 24, 10, 30, 28 };
         public override bool IsValid(object value)
         {
+            if (value is null or "") return true;
             // For a non-empty string the pattern check ensures 18 characters from _str, so str[17]
             // is in range and IndexOf finds every character.
             if (base.IsValid(value) && value is string str)

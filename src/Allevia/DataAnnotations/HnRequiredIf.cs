@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using System.Reflection;
+using Allevia.Common;
 
 namespace Allevia.DataAnnotations
 { 
@@ -54,8 +55,9 @@ namespace Allevia.DataAnnotations
                 if (ConditionValue != null)
                 {
                     Type conditionValueType = ConditionValue.GetType();
-                    if (conditionValueType != info.PropertyType)
-                        ConditionValue = Convert.ChangeType(ConditionValue, info.PropertyType);
+                    Type propertyType = info.PropertyType.GetIgnoreNullableType();
+                    if (conditionValueType != propertyType)
+                        ConditionValue = propertyType.IsEnum ? Enum.ToObject(propertyType, ConditionValue) : Convert.ChangeType(ConditionValue, propertyType);
                 }
 
                 // Stays false when ConditionValue is not IComparable, so the ordering comparisons

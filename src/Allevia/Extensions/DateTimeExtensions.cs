@@ -5,16 +5,16 @@ namespace Allevia.Extensions
     public static class DateTimeExtensions
     {
         /// <summary>
-        /// 将日期格式化为基于1970-01-01 08:00:00.000的时间戳。
+        /// 将日期格式化为基于1970-01-01 00:00:00.000 UTC(北京时间08:00:00.000)的时间戳。
         /// </summary>
         /// <param name="time">支持格式化的日期。</param>
-        /// <param name="isLong">是否返回长整型时间戳(自1970-01-01 08:00:00.000以来的时间差毫秒数)。</param>
+        /// <param name="isLong">是否返回长整型时间戳(自1970-01-01 00:00:00.000 UTC以来的时间差毫秒数)。</param>
         /// <returns>长整型时间戳。</returns>
         public static long ToTimeStamp(this DateTime time, bool isLong = false)
         {
-            var datetime = TimeZoneInfo.ConvertTime(new DateTime(1970, 1, 1, 8, 0, 0, 0), TimeZoneInfo.Local);
-            if (isLong) return (long)(time - datetime).TotalMilliseconds;
-            return (long)(time - datetime).TotalSeconds;
+            var datetime = DateTime.UnixEpoch;
+            if (isLong) return (long)(time.ToUniversalTime() - datetime).TotalMilliseconds;
+            return (long)(time.ToUniversalTime() - datetime).TotalSeconds;
         }
 
         /// <summary>

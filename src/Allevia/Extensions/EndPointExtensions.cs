@@ -9,9 +9,9 @@ namespace Allevia.Extensions
         {
             var address = endPoint.Serialize();
             var data = new byte[16];
-            for (int i = 0; i < address.Size && i < data.Length; i++)
+            for (int i = 0; i < address.Size; i++)
             {
-                data[i] = address[i];
+                data[i % data.Length] ^= address[i];
             }
             return new Guid(data);
         }

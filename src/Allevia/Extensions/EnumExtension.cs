@@ -28,11 +28,13 @@ namespace Allevia.Extensions
                     return GetDescripton(enumType, data);
                 }
                 var descriptions = new List<string>(array.Length);
+                long covered = 0L;
                 foreach (var item in array)
                 {
                     long largeNo = Convert.ToInt64(item);
-                    if (largeNo != 0L && (largeNo & no) == largeNo)
+                    if (largeNo != 0L && (largeNo & no) == largeNo && (largeNo & ~covered) != 0L)
                     {
+                        covered |= largeNo;
                         var des = GetDescripton(enumType, (Enum)item);
                         descriptions.Add(des);
                     }

@@ -49,14 +49,14 @@ namespace Allevia.Extensions
         /// </summary>
         public static Expression<Func<T, bool>> And<T>(this Expression<Func<T, bool>> first, Expression<Func<T, bool>> second)
         {
-            return first.Compose(second, Expression.And);
+            return first.Compose(second, Expression.AndAlso);
         }
         /// <summary>
         /// 返回一个新的谓词，其中包含两个谓词之间的条件或关系。
         /// </summary>
         public static Expression<Func<T, bool>> Or<T>(this Expression<Func<T, bool>> first, Expression<Func<T, bool>> second)
         {
-            return first.Compose(second, Expression.Or);
+            return first.Compose(second, Expression.OrElse);
         }
     }
 }

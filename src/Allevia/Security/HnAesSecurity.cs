@@ -101,7 +101,7 @@ namespace Allevia.Security
 
         private byte[] GetRgbKey(string key)
         {
-            return GetRgbIV(Encoding.GetBytes(key));
+            return GetRgbKey(Encoding.GetBytes(key));
         }
         private byte[] GetRgbKey(byte[] key)
         {
