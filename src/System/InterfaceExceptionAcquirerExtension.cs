@@ -51,7 +51,7 @@ namespace System
             catch (Exception exception)
             {
                 // 记录异常
-                bool runBaord = false;
+                bool recorded = false;
                 // The async recording path is tried first. NotImplementedException and
                 // NotSupportedException mean it is not available, so recording falls back to the
                 // synchronous path.
@@ -63,18 +63,18 @@ namespace System
                         // Only a successful call, or a failure other than those two, counts as
                         // recorded.
                         await exceptionAcquirerAsync.TryException(exception);
-                        runBaord = true;
+                        recorded = true;
                     }
                     catch (NotImplementedException)
                     {
                         // 未实现异步记录，回退到标准化记录
-                        runBaord = false;
+                        recorded = false;
                     }
                     catch (NotSupportedException)
                     {
                         // Same as NotImplementedException: the synchronous path below will record
                         // the exception.
-                        runBaord = false;
+                        recorded = false;
                     }
                     catch (Exception ex)
                     {
@@ -82,11 +82,11 @@ namespace System
                         // as handled, so the exception is not recorded a second time.
                         Console.WriteLine(ex);
                         // Setting this to true stops the synchronous recorder from also running.
-                        runBaord = true;
+                        recorded = true;
                     }
                 }
                 // Runs when the acquirer has no async path or that path declined.
-                if (!runBaord)
+                if (!recorded)
                 {
                     // 执行标准化
                     try
