@@ -52,31 +52,30 @@ namespace Allevia.Extensions
             var sqrtMagic = Math.Sqrt(magic);
             dLat = (dLat * 180.0) / ((a * (1 - ee)) / (magic * sqrtMagic) * pi);
             dLng = (dLng * 180.0) / (a / sqrtMagic * Math.Cos(radLat) * pi);
-            var wgsLat = lat + dLat;
-            return new Location(lng + dLng, wgsLat);
+            var mgLat = lat + dLat;
+            return new Location(lng + dLng, mgLat);
         }
         public static Location WGS02_TO_GCJ84(this Location location)
         {
             var lng = location.Lng;
             var lat = location.Lat;
             #region Base
-            var x_pi =
-                3.1415926535897932384626;
+            var pi = Math.PI;
             #endregion
             #region 函数定义
 
             Func<double, double, double> transformLat =
                 (x, y) => -100 + 2 * x + 3 * y + 0.2 * y * y + 0.1 * x * y + 0.2 * Math.Sqrt(Math.Abs(x)) +
-                          (20 * Math.Sin(6 * x * x_pi) + 20 * Math.Sin(2 * x * x_pi)) * 2 / 3 +
-                          (20 * Math.Sin(y * x_pi) + 40 * Math.Sin(y / 3 * x_pi)) * 2 / 3 +
-                          (160 * Math.Sin(y / 12 * x_pi) + 320 *
-                              Math.Sin(y * x_pi / 30)) * 2 / 3;
+                          (20 * Math.Sin(6 * x * pi) + 20 * Math.Sin(2 * x * pi)) * 2 / 3 +
+                          (20 * Math.Sin(y * pi) + 40 * Math.Sin(y / 3 * pi)) * 2 / 3 +
+                          (160 * Math.Sin(y / 12 * pi) + 320 *
+                              Math.Sin(y * pi / 30)) * 2 / 3;
             Func<double, double, double> transformLon =
                 (x, y) => 300 + x + 2 * y + 0.1 * x * x + 0.1 * x * y + 0.1 * Math.Sqrt(Math.Abs(x)) +
-                          (20 * Math.Sin(6 * x * x_pi) + 20 * Math.Sin(2 * x * x_pi)) * 2 / 3 +
-                          (20 * Math.Sin(x * x_pi) + 40 * Math.Sin(x / 3 * x_pi)) * 2 / 3 +
-                          (150 * Math.Sin(x / 12 * x_pi) + 300 *
-                              Math.Sin(x / 30 * x_pi)) * 2 / 3;
+                          (20 * Math.Sin(6 * x * pi) + 20 * Math.Sin(2 * x * pi)) * 2 / 3 +
+                          (20 * Math.Sin(x * pi) + 40 * Math.Sin(x / 3 * pi)) * 2 / 3 +
+                          (150 * Math.Sin(x / 12 * pi) + 300 *
+                              Math.Sin(x / 30 * pi)) * 2 / 3;
             #endregion
             #region 转换算法
 
@@ -85,12 +84,12 @@ namespace Allevia.Extensions
                 0.00669342162296594323;
             var dLat = transformLat(lng - 105.0, lat - 35.0);
             var dLon = transformLon(lng - 105.0, lat - 35.0);
-            var radLat = lat / 180.0 * x_pi;
+            var radLat = lat / 180.0 * pi;
             var magic = Math.Sin(radLat);
             magic = 1 - ee * magic * magic;
             var sqrtMagic = Math.Sqrt(magic);
-            dLat = (dLat * 180.0) / ((a * (1 - ee)) / (magic * sqrtMagic) * x_pi);
-            dLon = (dLon * 180.0) / (a / sqrtMagic * Math.Cos(radLat) * x_pi);
+            dLat = (dLat * 180.0) / ((a * (1 - ee)) / (magic * sqrtMagic) * pi);
+            dLon = (dLon * 180.0) / (a / sqrtMagic * Math.Cos(radLat) * pi);
             var mgLat = lat + dLat;
             var mgLon = lng + dLon;
             var hisLat = lat * 2 - mgLat;
