@@ -39,14 +39,14 @@ namespace Allevia.Security
                 throw new ArgumentNullException(nameof(key));
             }
 
-            using (var tdes = DES.Create()!)
+            using (var desProvider = DES.Create()!)
             {
-                tdes.Mode = CipherMode.CBC;
-                tdes.Padding = PaddingMode.PKCS7;
+                desProvider.Mode = CipherMode.CBC;
+                desProvider.Padding = PaddingMode.PKCS7;
                 byte[] rgbKey = GetRgbKey(key);
                 byte[] rgbIv = GetRgbIV(iv);
 
-                using (var cTransform = tdes.CreateDecryptor(rgbKey, rgbIv))
+                using (var cTransform = desProvider.CreateDecryptor(rgbKey, rgbIv))
                 {
                     return cTransform.TransformFinalBlock(data, 0, data.Length);
                 }
@@ -83,14 +83,14 @@ namespace Allevia.Security
                 throw new ArgumentNullException(nameof(key));
             }
 
-            using (var tdes = DES.Create()!)
+            using (var desProvider = DES.Create()!)
             {
-                tdes.Mode = CipherMode.CBC;
-                tdes.Padding = PaddingMode.PKCS7;
+                desProvider.Mode = CipherMode.CBC;
+                desProvider.Padding = PaddingMode.PKCS7;
                 byte[] rgbKey = GetRgbKey(key);
                 byte[] rgbIv = GetRgbIV(iv);
 
-                using (var cTransform = tdes.CreateEncryptor(rgbKey, rgbIv))
+                using (var cTransform = desProvider.CreateEncryptor(rgbKey, rgbIv))
                 {
                     return cTransform.TransformFinalBlock(data, 0, data.Length);
                 }
