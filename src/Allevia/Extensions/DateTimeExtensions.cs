@@ -22,9 +22,7 @@ namespace Allevia.Extensions
         /// </summary>
         public static DateTime ToDateTime(this long timestamp)
         {
-            var dtFormat = DateTimeOffset.FromUnixTimeMilliseconds(timestamp);
-            dtFormat = dtFormat.ToLocalTime();
-            return dtFormat.DateTime;
+            return DateTimeOffset.FromUnixTimeMilliseconds(timestamp).ToLocalTime().DateTime;
         }
         /// <summary>
         /// 返回当月首天日期

@@ -35,8 +35,7 @@ namespace Allevia.Extensions
                     if (largeNo != 0L && (largeNo & no) == largeNo && (largeNo & ~covered) != 0L)
                     {
                         covered |= largeNo;
-                        var des = GetDescripton(enumType, (Enum)item);
-                        descriptions.Add(des);
+                        descriptions.Add(GetDescripton(enumType, (Enum)item));
                     }
                 }
                 return string.Join(separator, descriptions);
@@ -47,8 +46,7 @@ namespace Allevia.Extensions
         {
             var name = data.ToString();
             var fi = enumType.GetField(name);
-            var des = fi?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? name;
-            return des;
+            return fi?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? name;
         }
     }
 }
