@@ -101,8 +101,8 @@ namespace System
         /// <returns></returns>
         public static string ToAngleString(this TimeSpan timeSpan, bool ignoreDefault = false)
         {
-            // This filter depends on the numeric order of TimeSpanUnit, which is not shown here.
-            // Units that ToAngle does not support throw.
+            // The filter keeps Second and the larger units, whose TimeSpanUnit values are 0 and
+            // above, so ToAngle never sees the sub-second units it does not support.
             return string.Concat(timeSpan.ToUnitValues(ignoreDefault).Where(item => item.Item1 >= 0).Select(item => $"{item.Item2}{item.Item1.ToAngle()}"));
         }
 
