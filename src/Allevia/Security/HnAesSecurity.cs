@@ -92,9 +92,9 @@ namespace Allevia.Security
                 byte[] rgbKey = GetRgbKey(key);
                 byte[] rgbIv = GetRgbIV(iv);
 
-                using (var provider = aesProvider.CreateEncryptor(rgbKey, rgbIv))
+                using (var cTransform = aesProvider.CreateEncryptor(rgbKey, rgbIv))
                 {
-                    return provider.TransformFinalBlock(data, 0, data.Length);
+                    return cTransform.TransformFinalBlock(data, 0, data.Length);
                 }
             }
         }
