@@ -12,9 +12,8 @@ namespace Allevia.Extensions
         /// <returns>长整型时间戳。</returns>
         public static long ToTimeStamp(this DateTime time, bool isLong = false)
         {
-            var datetime = DateTime.UnixEpoch;
-            if (isLong) return (long)(time.ToUniversalTime() - datetime).TotalMilliseconds;
-            return (long)(time.ToUniversalTime() - datetime).TotalSeconds;
+            if (isLong) return (long)(time.ToUniversalTime() - DateTime.UnixEpoch).TotalMilliseconds;
+            return (long)(time.ToUniversalTime() - DateTime.UnixEpoch).TotalSeconds;
         }
 
         /// <summary>
